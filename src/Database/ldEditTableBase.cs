@@ -43,7 +43,7 @@ namespace DorsaNor.Database
         }
         public override void Delete(string SQLCmd)
         {
-
+            Update(SQLCmd);
         }
         public override void DeleteAll(string TableName)
         {

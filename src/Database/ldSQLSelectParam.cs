@@ -27,6 +27,7 @@ namespace DorsaNor.Database
 				return false;
 				}
 			System.Data.OleDb.OleDbCommand dbCmd = new OleDbCommand(m_SqlCmd, dbConn);
+			dbCmd.Parameters.Add(m_VariableField, (OleDbType)m_DbType).Value = m_Value;
 			System.Data.OleDb.OleDbDataAdapter dbDataAdapter = new OleDbDataAdapter(dbCmd);
 			dbDataAdapter.Fill(ds, m_TableName);
 			return true;
