@@ -69,10 +69,12 @@ static class UI
     }
 
     // Answers each dialog that the call opens: types FileName where it takes one and accepts, or,
-    // with a null FileName, closes it. Gives the dialogs' captions and messages.
+    // with a null FileName or where that did not close it, closes it. Gives the dialogs' captions
+    // and messages.
     public static ArrayList Answer(Action call, string FileName = null)
     {
         ArrayList seen = new ArrayList();
+        ArrayList tried = new ArrayList();
         Timer t = new Timer();
         t.Interval = 100;
         t.Tick += delegate
@@ -81,9 +83,14 @@ static class UI
             {
                 if (!f.Modal)
                     continue;
-                FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-                seen.Add(f.Text + ": " + (text == null ? "" : text.GetValue(f)));
-                if (FileName == null)
+                bool again = tried.Contains(f);
+                if (!again)
+                {
+                    tried.Add(f);
+                    FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                    seen.Add(f.Text + ": " + (text == null ? "" : text.GetValue(f)));
+                }
+                if (FileName == null || again)
                 {
                     f.Close();
                     continue;
