@@ -3,7 +3,6 @@
 // The database is the file named by Data Source in the connection string. Like OLE DB, parameters
 // bind to the ? placeholders by position, not by name. Compiled into DorsaNor off Windows only.
 using System.Collections;
-using System.Data;
 using System.Data.Common;
 using Mono.Data.Sqlite;
 
@@ -38,8 +37,6 @@ namespace System.Data.OleDb
 
     public class OleDbParameter
     {
-        public string ParameterName;
-        public OleDbType OleDbType;
         public object Value;
     }
 
@@ -47,11 +44,10 @@ namespace System.Data.OleDb
     {
         internal ArrayList m_Params = new ArrayList();
 
+        // The name and type are not kept: the value binds by position, and SQLite types by value
         public OleDbParameter Add(string ParameterName, OleDbType Type)
         {
             OleDbParameter mParam = new OleDbParameter();
-            mParam.ParameterName = ParameterName;
-            mParam.OleDbType = Type;
             m_Params.Add(mParam);
             return mParam;
         }

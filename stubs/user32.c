@@ -33,11 +33,11 @@ static Window FindByName(Display *dpy, Window win, const char *title)
 /* The X id of the window titled strWindowName, or 0 where none is; the class is not used. */
 int FindWindow(const char *strclassName, const char *strWindowName)
 {
-    Display *dpy = XOpenDisplay(NULL);
+    Display *dpy;
     Window found;
 
     (void)strclassName;
-    if (dpy == NULL || strWindowName == NULL)
+    if (strWindowName == NULL || (dpy = XOpenDisplay(NULL)) == NULL)
         return 0;
     found = FindByName(dpy, DefaultRootWindow(dpy), strWindowName);
     XCloseDisplay(dpy);
