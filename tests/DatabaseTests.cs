@@ -85,11 +85,7 @@ public class DatabaseTests : IDisposable
         set.CBAdapter = new OleDbDataAdapter(new OleDbCommand("SELECT Name FROM Items", m_Conn));
         Form f = UI.Show(new TextBox(), fill, set);
         fill.Focus();
-        // Mono's ListControl does not follow a Table.Field DisplayMember into a DataSet: what the box
-        // is given is checked instead of the items it draws
-        DataTable listed = ((DataSet)fill.DataSource).Tables["Items"];
-        Assert.Equal("Items.Name", fill.DisplayMember);
-        Assert.Equal(new object[] { "pen", "ink" }, listed.Rows.Cast<DataRow>().Select(r => r["Name"]).ToArray());
+        Assert.Equal(new[] { "pen", "ink" }, fill.Items.Cast<object>().Select(fill.GetItemText).ToArray());
         set.Focus();
         fill.Focus();
         set.Focus();

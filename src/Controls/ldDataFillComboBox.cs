@@ -57,16 +57,14 @@ namespace DorsaNor.Controls
 
 				ldSQLSelect sql = new ldSQLSelect();
 				sql.SqlCmd = "SELECT " + m_Field + " FROM " + m_Table;
-				// The result table is named after m_Table so DisplayMember below can address it as
-				// Table.Field.
+				// The result table is named after m_Table so it can be found in the dataset below.
 				sql.TableName = m_Table;
 				DataSet ds = new DataSet();
 				if (sql.Execute( m_dbConn, ds ))
 				{
-					// Set the Display Member so that we look in the cb dataset for the
-					//   display information.
-					this.DisplayMember = m_Table + "." + m_Field;
-					this.DataSource = ds;
+					// Bind to the filled table itself and display its field.
+					this.DisplayMember = m_Field;
+					this.DataSource = ds.Tables[m_Table];
 				}
 				Cursor.Current = Cursors.Default;
 			}
