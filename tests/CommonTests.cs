@@ -37,7 +37,7 @@ public class CommonTests
         Assert.True(ldCommon.ReadBytesFromFile(file, ref bytes, false));
         Label lbl = new Label();
         ldCommon.ReadToLabelFromFile(file, ref lbl, false);
-        Assert.Null(lbl);
+        Assert.Equal("", lbl.Text);
         ArrayList seen = UI.Answer(() => Assert.Empty(ldCommon.ReadStringsFromFile(file, true)));
         Assert.Contains("Could not find the file: " + file, (string)Assert.Single(seen));
         Assert.Single(UI.Answer(() => Assert.False(ldCommon.ReadBytesFromFile(file, ref bytes, true))));
@@ -113,7 +113,8 @@ public class CommonTests
     {
         Assert.False(ldCommon.IsInstanceRunning());
         ArrayList rects = new ArrayList();
-        Assert.True(ldCommon.GetInstancesRunning(ref rects));
+        Assert.False(ldCommon.GetInstancesRunning(ref rects));
+        Assert.Empty(rects);
     }
 
     [Fact]

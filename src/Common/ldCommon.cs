@@ -90,7 +90,6 @@ namespace DorsaNor.Common
             ArrayList AL = ReadStringsFromFile(FileName, DisplayErr);
             if (AL.Count == 0)
             {
-                LBL = null;
                 return;
             }
             // Place strings in Label.
@@ -192,6 +191,9 @@ namespace DorsaNor.Common
             // Get all processes that are running using this name.
             for (int i = 0; i < procs.Length; i++)
             {
+                // This instance itself is not another instance.
+                if (procs[i].Id == thisProc.Id)
+                    continue;
                 // If at least one, it is considered running.
                 if (!IsRunning)
                     IsRunning = true;
@@ -317,8 +319,6 @@ namespace DorsaNor.Common
             {
                 if (DisplayErr)
                     MessageBox.Show("Error: Could not find the directory: " + FileName);
-                else
-                    Success = true;
             }
             catch (Exception ex)
             {
@@ -349,8 +349,6 @@ namespace DorsaNor.Common
             {
                 if (DisplayErr)
                     MessageBox.Show("Error: Could not find the directory: " + FileName);
-                else
-                    Success = true;
             }
             catch (Exception ex)
             {
@@ -556,7 +554,7 @@ namespace DorsaNor.Common
         /// </returns>
         public static string DecimalToCurrencyStr(decimal num)
         {
-            string sNum = num.ToString();
+            string sNum = num.ToString(System.Globalization.CultureInfo.InvariantCulture);
             sNum.Trim();
             int iPos = sNum.IndexOf(".", 0, sNum.Length);
             int iDiff = sNum.Length - iPos;
@@ -594,7 +592,7 @@ namespace DorsaNor.Common
             if (iPos != -1)
             {
                 string sNum = num.Remove(0, 1);
-                decNum = Convert.ToDecimal(sNum);
+                decNum = Convert.ToDecimal(sNum, System.Globalization.CultureInfo.InvariantCulture);
             }
             return decNum;
         }
