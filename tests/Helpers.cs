@@ -37,13 +37,31 @@ static class UI
         return !e.Cancel;
     }
 
-    // A shown form holding the controls
+    // Names each event of the control's that reaches its subscribers, once, in the order first heard
+    public static ArrayList Heard(Control c)
+    {
+        ArrayList heard = new ArrayList();
+        Action<string> note = name => { if (!heard.Contains(name)) heard.Add(name); };
+        c.KeyDown += delegate { note("KeyDown"); };
+        c.KeyPress += delegate { note("KeyPress"); };
+        c.TextChanged += delegate { note("TextChanged"); };
+        c.Validating += delegate { note("Validating"); };
+        return heard;
+    }
+
+    // A shown form holding the controls; throws what their creation threw
     public static Form Show(params Control[] controls)
     {
+        Exception thrown = null;
+        System.Threading.ThreadExceptionEventHandler caught = (s, e) => thrown = e.Exception;
+        Application.ThreadException += caught;
         Form f = new Form();
         f.Controls.AddRange(controls);
         f.Show();
         Application.DoEvents();
+        Application.ThreadException -= caught;
+        if (thrown != null)
+            throw thrown;
         return f;
     }
 

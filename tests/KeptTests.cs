@@ -78,6 +78,13 @@ public class KeptTests
         };
         Assert.Equal("True False True", Keep(make, c => { c.SetItemChecked(0, true); c.SetItemChecked(2, true); },
             c => c.GetItemChecked(0) + " " + c.GetItemChecked(1) + " " + c.GetItemChecked(2)));
+        File.WriteAllText(UI.Kept("keptMore"), "1");
+        ldCheckedListBox more = make();
+        more.Name = "keptMore";
+        Form f = UI.Show(more);
+        Assert.True(more.GetItemChecked(0) && !more.GetItemChecked(2));
+        f.Close();
+        UI.Forget("keptMore");
     }
 
     [Fact]

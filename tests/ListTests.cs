@@ -78,8 +78,10 @@ public class ListTests
         Assert.Equal(-1, lb.GetLastSelectedIndex());
         lb.SetSelected(0, true);
         lb.SetSelected(2, true);
+        ArrayList heard = UI.Heard(lb);
         UI.Press(lb, Keys.Delete);
         Assert.Equal(new ArrayList { "b", "d" }, lb.GetAllItems());
+        Assert.True(heard.Contains("KeyDown"));
         lb.SetSelected(0, true);
         lb.DeleteSelectedItems();
         Assert.Equal(new ArrayList { "d" }, lb.GetAllItems());
@@ -94,6 +96,12 @@ public class ListTests
         again.Items.AddRange(new object[] { "d", "e" });
         f = UI.Show(again);
         Assert.Equal(1, again.SelectedIndex);
+        f.Close();
+        File.WriteAllText(UI.Kept("keptList"), "5");
+        again = new ldListBox { Name = "keptList", SaveFilesFlag = true };
+        again.Items.Add("d");
+        f = UI.Show(again);
+        Assert.Equal(-1, again.SelectedIndex);
         f.Close();
         UI.Forget("keptList");
     }

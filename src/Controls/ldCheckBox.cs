@@ -37,6 +37,7 @@ namespace DorsaNor.Controls
                 string mStr = (Checked) ? "1" : "0";
                 ldCommon.WriteSetting(Application.StartupPath + "\\" + Name + ".txt", mStr);
             }
+            base.OnValidated(e);
         }
 
 

@@ -27,8 +27,9 @@ namespace DorsaNor.Controls
                 if (mArrList.Count != 0)  // if file exists
                 {
                     // Saved entries are matched to items by position, so the items must be added
-                    // in the same order before the control is created.
-                    for (int i = 0; i < Items.Count; ++i)
+                    // in the same order before the control is created. Items past the saved
+                    // entries keep their current checks.
+                    for (int i = 0; i < Items.Count && i < mArrList.Count; ++i)
                     {
                         if (mArrList[i].ToString() == "1")
                         {
@@ -66,6 +67,7 @@ namespace DorsaNor.Controls
                 }
                 ldCommon.WriteSettings(Application.StartupPath + "\\" + Name + ".txt", ref mArrList);
             }
+            base.OnValidated(e);
         }
 
 

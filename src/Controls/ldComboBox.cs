@@ -39,6 +39,7 @@ namespace DorsaNor.Controls
             {
                 ldCommon.WriteSetting(Application.StartupPath + "\\" + Name + ".txt", Text);
             }
+            base.OnValidated(e);
         }
 
 

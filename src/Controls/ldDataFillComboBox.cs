@@ -43,6 +43,7 @@ namespace DorsaNor.Controls
 		/// </summary>
 		protected override void OnGotFocus(EventArgs ea)
 		{
+			base.OnGotFocus(ea);
 			// Check to make sure we are filled out correctly with data
 			if( m_dbConn == null || m_Field == null || m_Table == null)
 			{

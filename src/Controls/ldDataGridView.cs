@@ -184,6 +184,7 @@ namespace DorsaNor.Controls
                     }
                 }
             }
+            base.OnValidated(e);
       }
 
 

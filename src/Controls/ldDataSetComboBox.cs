@@ -31,6 +31,7 @@ namespace DorsaNor.Controls
         /// </summary>
         protected override void OnGotFocus(EventArgs ea)
         {
+            base.OnGotFocus(ea);
             // Check to make sure we are filled out correctly with data
             if (ItemDataSet == null || ItemAdapter == null)
             {

@@ -17,9 +17,9 @@ namespace DorsaNor.Controls
 
         public string FindFile()
         {
-            openFileDialog1.ShowDialog();
-            // FileName stays empty on a cancel with no earlier pick. The stored folder is then
-            // kept and an empty string is returned.
+            // A cancel keeps the stored folder and returns an empty string.
+            if (openFileDialog1.ShowDialog() != DialogResult.OK)
+                return "";
             if (openFileDialog1.FileName != "")
             {
                 ldCommon.WriteSetting(Application.StartupPath + "\\FileDialogDir.txt",

@@ -101,6 +101,7 @@ namespace DorsaNor.Controls
                     DeleteSelectedItems();
                 }
             }
+            base.OnKeyDown(e);
         }
 
 
@@ -177,8 +178,14 @@ namespace DorsaNor.Controls
             if (SaveFilesFlag && GetCountAsInt != 0)
             {
                 string StrVal = ldCommon.ReadSetting(Application.StartupPath + "\\" + Name + ".txt");
-                // The file holds the index written on validation, where -1 means no selection.
-                SelectedIndex = Convert.ToInt32(StrVal);
+                // The file holds the index written on validation, where -1 means no selection. A
+                // missing or unreadable value gives 0, and an index past the items is not restored.
+                int Index;
+                int.TryParse(StrVal, out Index);
+                if (Index < GetCountAsInt)
+                {
+                    SelectedIndex = Index;
+                }
             }
         }
 
@@ -194,6 +201,7 @@ namespace DorsaNor.Controls
                 // are added in the same order each run.
                 ldCommon.WriteSetting(Application.StartupPath + "\\" + Name + ".txt", (SelectedIndex).ToString());
             }
+            base.OnValidated(e);
         }
 
 

@@ -246,10 +246,11 @@ namespace DorsaNor.Controls
 
 
         /// <summary>
-        /// Empty override: the list view writes nothing on validation.
+        /// The list view writes nothing on validation.
         /// </summary>
         protected override void OnValidated(EventArgs e)
         {
+            base.OnValidated(e);
         }
 
 

@@ -25,6 +25,7 @@ namespace DorsaNor.Controls
             {
                 ldCommon.WriteSetting(Application.StartupPath + "\\" + Name + ".txt", Text);
             }
+            base.OnTextChanged(e);
         }
     }
 }
