@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Windows.Forms;
 using DorsaNor.Controls;
 using Xunit;
@@ -21,6 +22,10 @@ public class EntryTests
         t.SelectionStart = 3;
         UI.Type(t, "\b");
         Assert.Equal("12", t.Text);
+        bool handled = true;
+        t.KeyPress += (s, e) => handled = e.Handled;
+        UI.Type(t, "\x16");
+        Assert.False(handled);
         t.FindForm().Close();
     }
 
@@ -35,8 +40,10 @@ public class EntryTests
         UI.Type(t, ".");
         Assert.Equal("12345", t.Text);
         t.SelectionStart = 3;
+        ArrayList heard = UI.Heard(t);
         UI.Type(t, ".");
         Assert.Equal("123.45", t.Text);
+        Assert.True(heard.Contains("KeyPress"));
         t.FindForm().Close();
     }
 
@@ -63,7 +70,7 @@ public class EntryTests
     public void FileBoxRefusesWhatAFileNameMayNotHold()
     {
         ldFileTextBox t = Typed(new ldFileTextBox(), "a\"b#c/d\\e|f:g?h*i<j>k l_m.txt");
-        Assert.Equal("abcdefgh*ijk l_m.txt", t.Text);
+        Assert.Equal("ab#cdefghijk l_m.txt", t.Text);
         t.FindForm().Close();
     }
 
@@ -75,6 +82,13 @@ public class EntryTests
         Assert.Empty(UI.Answer(() => Assert.True(UI.Validates(t))));
         t.SetTextToData = "3/4/2003 12:00:00 AM";
         Assert.Equal("03/04/2003", t.Text);
+        t.SetTextToData = null;
+        t.SetTextToData = "";
+        ArrayList heard = UI.Heard(t);
+        UI.Type(t, "1/2/2003");
+        Assert.Equal("01/02/2003", t.Text);
+        Assert.True(UI.Validates(t));
+        Assert.Equal(new ArrayList { "KeyPress", "TextChanged", "Validating" }, heard);
         t.Text = "2/9/2004";
         Assert.True(UI.Validates(t));
         Assert.Equal("02/09/2004", t.Text);
@@ -101,9 +115,12 @@ public class EntryTests
     [Fact]
     public void PhoneBoxTypesDashesAndRefusesAPartialNumber()
     {
-        ldPhoneNumTextBox t = Typed(new ldPhoneNumTextBox(), "704a5554312");
+        ldPhoneNumTextBox t = new ldPhoneNumTextBox();
+        ArrayList heard = UI.Heard(t);
+        Typed(t, "704a5554312");
         Assert.Equal("704-555-4312", t.Text);
         Assert.Empty(UI.Answer(() => Assert.True(UI.Validates(t))));
+        Assert.Equal(new ArrayList { "KeyPress", "TextChanged", "Validating" }, heard);
         t.Text = "";
         Assert.True(UI.Validates(t));
         t.FindForm().Close();

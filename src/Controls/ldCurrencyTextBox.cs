@@ -25,7 +25,7 @@ namespace DorsaNor.Controls
                 if (Text != "")
                 {
                     // Calls OnLeave directly to apply the currency format to the new value.
-                    // OnLeave does not use its argument.
+                    // With a null argument OnLeave raises no Leave event.
                     this.OnLeave(null);
                 }
             }
@@ -40,6 +40,7 @@ namespace DorsaNor.Controls
             // Formatting is removed on entry so the key checks below see only digits and a point.
             Text = Text.Replace("$", "");
             Text = Text.Replace(",", "");
+            base.OnEnter(e);
         }
 
 
@@ -54,6 +55,8 @@ namespace DorsaNor.Controls
                 Text = ldCommon.AddCommasToStrDecimal(Text);
                 Text = "$" + Text;
             }
+            if (e != null)
+                base.OnLeave(e);
         }
 
 
@@ -110,6 +113,7 @@ namespace DorsaNor.Controls
             {
                 e.Handled = false;
             }
+            base.OnKeyPress(e);
         }
 
 

@@ -23,7 +23,7 @@ namespace DorsaNor.Controls
 			set
 			{
 				// Removes the midnight time part, so "3/4/2003 12:00:00 AM" becomes "3/4/2003".
-				string mStr = value.Replace(" 12:00:00 AM", "");
+				string mStr = (value ?? "").Replace(" 12:00:00 AM", "");
 				base.Text = FormatDate(mStr);
 			}
 		}
@@ -35,11 +35,11 @@ namespace DorsaNor.Controls
 		/// </summary>
 		private string FormatDate(string DateStr)
 		{
-			if(DateStr[1] == '/')
+			if(DateStr.Length > 1 && DateStr[1] == '/')
 			{
 				DateStr = "0" + DateStr;
 			}
-			if(DateStr[4] == '/')
+			if(DateStr.Length > 4 && DateStr[4] == '/')
 			{
 				string OverWrStr = DateStr.Substring(3,6);
 				DateStr = DateStr.Remove(3,6);
@@ -51,6 +51,7 @@ namespace DorsaNor.Controls
 
 		protected override void OnKeyPress(KeyPressEventArgs e)
 		{
+			base.OnKeyPress(e);
 			// Non-digits are rejected here. Backspace is let through again below.
 			if (e.KeyChar < '0' || e.KeyChar > '9')  // if not a number
 			{
@@ -66,7 +67,9 @@ namespace DorsaNor.Controls
 			}
 			if (e.KeyChar == '/')
 			{
-				if (this.Text.Length == 2 || this.Text.Length == 5)
+				// A one-digit month or day is padded with a zero, and its slash is added by
+				// OnTextChanged.
+				if (this.Text.Length == 1 || this.Text.Length == 2 || this.Text.Length == 4 || this.Text.Length == 5)
 				{
 					if (this.Text.Length == 1)
 					{
@@ -90,6 +93,7 @@ namespace DorsaNor.Controls
 
 		protected override void OnTextChanged(EventArgs e)
 		{
+			base.OnTextChanged(e);
 			// A slash is appended after the 2nd and 5th characters, so typing "12" gives "12/".
 			// AppendText raises TextChanged again at length 3, which adds nothing.
 			if (this.Text.Length == 2 || this.Text.Length == 5)  // if two numbers then insert a /
@@ -110,6 +114,7 @@ namespace DorsaNor.Controls
 			{
 				this.Text = FormatDate(this.Text);
 			}
+			base.OnValidating(e);
 			if (this.Text.Length == 0)
 			{
 				return;

@@ -59,6 +59,7 @@ namespace DorsaNor.Controls
 			{
 				e.Handled = false;
 			}
+			base.OnKeyPress(e);
 		}
 	}
 }

@@ -21,7 +21,7 @@ namespace DorsaNor.Controls
 			{
 				e.Handled = false;
 			}
-			if (mKeyChar == 34 || mKeyChar == 35 || mKeyChar == 47 ||
+			if (mKeyChar == 34 || mKeyChar == 42 || mKeyChar == 47 ||
 				mKeyChar == 92 || mKeyChar == 124)
 			{
 				e.Handled = true;
@@ -35,6 +35,7 @@ namespace DorsaNor.Controls
 			{
 				e.Handled = false;
 			}
+			base.OnKeyPress(e);
 		}
 
 
@@ -43,8 +44,8 @@ namespace DorsaNor.Controls
 
 		public override bool PreProcessMessage(ref Message msg)
 		{
-			// Do not stop the character from being entered into the control.
-			return false;
+			// The base handles Tab and the dialog keys; characters still reach the control.
+			return base.PreProcessMessage(ref msg);
 		}
 	}
 }

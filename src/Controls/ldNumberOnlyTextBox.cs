@@ -10,14 +10,16 @@ namespace DorsaNor.Controls
         protected override void OnKeyPress(KeyPressEventArgs e)
         {
             int mKeyChar = (int)e.KeyChar;
-            // Only digit keys (48-57) and backspace (8) pass.
+            // Only digit keys (48-57), backspace (8) and the copy (3), paste (22) and cut (24)
+            // shortcuts pass.
             if (mKeyChar < 48 || mKeyChar > 57)  // if not a number
             {
-                if (mKeyChar != 8)  // if not backspace
+                if (mKeyChar != 8 && mKeyChar != 3 && mKeyChar != 22 && mKeyChar != 24)  // if not backspace or a shortcut
                 {
                     e.Handled = true;
                 }
             }
+            base.OnKeyPress(e);
         }
 
 

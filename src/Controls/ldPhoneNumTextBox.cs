@@ -27,6 +27,7 @@ namespace DorsaNor.Controls
                     MessageBoxIcon.Stop);
                 e.Cancel = true;
             }
+            base.OnValidating(e);
         }
 
         protected override void OnKeyPress(KeyPressEventArgs e)
@@ -46,10 +47,12 @@ namespace DorsaNor.Controls
             {
                 e.Handled = false;
             }
+            base.OnKeyPress(e);
         }
 
         protected override void OnTextChanged(EventArgs e)
         {
+            base.OnTextChanged(e);
             // A dash is appended after the 3rd and 7th characters, so "704" becomes "704-". No
             // dash is added after a backspace.
             if (this.Text.Length == 3 || this.Text.Length == 7)  // if three or seven numbers

@@ -32,6 +32,7 @@ namespace DorsaNor.Controls
             {
                 ldCommon.WriteSetting(Application.StartupPath + "\\" + Name + ".txt", Text);
             }
+            base.OnValidated(e);
         }
 
 

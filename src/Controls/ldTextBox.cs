@@ -40,6 +40,7 @@ namespace DorsaNor.Controls
             {
                 ldCommon.WriteSetting(Application.StartupPath + "\\" + Name + ".txt", Text);
             }
+            base.OnValidated(e);
         }
 
 
