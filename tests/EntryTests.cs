@@ -14,6 +14,18 @@ public class EntryTests
         return box;
     }
 
+    // Types key and gives whether the box marked it handled, as its subscribers see it (true where
+    // none hears it)
+    static bool Refuses(TextBox box, char key)
+    {
+        bool handled = true;
+        KeyPressEventHandler h = (s, e) => handled = e.Handled;
+        box.KeyPress += h;
+        UI.Type(box, key.ToString());
+        box.KeyPress -= h;
+        return handled;
+    }
+
     [Fact]
     public void NumberOnlyBoxTakesDigitsAndBackspace()
     {
@@ -22,10 +34,7 @@ public class EntryTests
         t.SelectionStart = 3;
         UI.Type(t, "\b");
         Assert.Equal("12", t.Text);
-        bool handled = true;
-        t.KeyPress += (s, e) => handled = e.Handled;
-        UI.Type(t, "\x16");
-        Assert.False(handled);
+        Assert.False(Refuses(t, '\x16'));
         t.FindForm().Close();
     }
 
@@ -40,10 +49,9 @@ public class EntryTests
         UI.Type(t, ".");
         Assert.Equal("12345", t.Text);
         t.SelectionStart = 3;
-        ArrayList heard = UI.Heard(t);
         UI.Type(t, ".");
         Assert.Equal("123.45", t.Text);
-        Assert.True(heard.Contains("KeyPress"));
+        Assert.False(Refuses(t, '\x03'));
         t.FindForm().Close();
     }
 
@@ -60,6 +68,7 @@ public class EntryTests
         Assert.Equal("$1,234.50", t.Text);
         t.Focus();
         Assert.Equal("1234.50", t.Text);
+        Assert.False(Refuses(t, '\x18'));
         t.DataText = "98765";
         Assert.Equal("$98,765.00", t.Text);
         Assert.Equal("98765.00", t.DataText);
@@ -121,6 +130,7 @@ public class EntryTests
         Assert.Equal("704-555-4312", t.Text);
         Assert.Empty(UI.Answer(() => Assert.True(UI.Validates(t))));
         Assert.Equal(new ArrayList { "KeyPress", "TextChanged", "Validating" }, heard);
+        Assert.False(Refuses(t, '\x03'));
         t.Text = "";
         Assert.True(UI.Validates(t));
         t.FindForm().Close();

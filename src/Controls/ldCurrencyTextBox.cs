@@ -108,8 +108,9 @@ namespace DorsaNor.Controls
                 }
             }
 
-            // Backspace is always allowed, overriding every rule above.
-            if (mKeyChar == 8)
+            // Backspace and the copy (3), paste (22) and cut (24) shortcuts are always allowed,
+            // overriding every rule above.
+            if (mKeyChar == 8 || mKeyChar == 3 || mKeyChar == 22 || mKeyChar == 24)
             {
                 e.Handled = false;
             }

@@ -65,6 +65,11 @@ namespace DorsaNor.Controls
 				BackspacePressed = true;
 				e.Handled = false;
 			}
+			// The copy (3), paste (22) and cut (24) shortcuts pass.
+			if (e.KeyChar == 3 || e.KeyChar == 22 || e.KeyChar == 24)
+			{
+				e.Handled = false;
+			}
 			if (e.KeyChar == '/')
 			{
 				// A one-digit month or day is padded with a zero, and its slash is added by

@@ -55,7 +55,8 @@ namespace DorsaNor.Controls
 				}
 			}
 
-			if (mKeyChar == 8)
+			// Backspace and the copy (3), paste (22) and cut (24) shortcuts always pass.
+			if (mKeyChar == 8 || mKeyChar == 3 || mKeyChar == 22 || mKeyChar == 24)
 			{
 				e.Handled = false;
 			}

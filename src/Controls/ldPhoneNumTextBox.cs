@@ -42,6 +42,11 @@ namespace DorsaNor.Controls
                 BackspacePressed = true;
                 e.Handled = false;
             }
+            // The copy (3), paste (22) and cut (24) shortcuts pass.
+            if (e.KeyChar == 3 || e.KeyChar == 22 || e.KeyChar == 24)
+            {
+                e.Handled = false;
+            }
             // A typed dash is allowed only when the text does not already end with one.
             if (e.KeyChar == '-' && this.Text.EndsWith("-") == false)
             {
