@@ -14,19 +14,19 @@ namespace DorsaNor.GetEnvVariables
 
         public ldGetEnvVariablesCls()
         {
-            IDictionary x = System.Environment.GetEnvironmentVariables();
+            IDictionary envVariables = System.Environment.GetEnvironmentVariables();
             // Check to see if Windows OS.
-            IDictionaryEnumerator xx = x.GetEnumerator();
-            while (xx.MoveNext())
+            IDictionaryEnumerator envEnumerator = envVariables.GetEnumerator();
+            while (envEnumerator.MoveNext())
             {
-                if (xx.Key.ToString() == "OS")
+                if (envEnumerator.Key.ToString() == "OS")
                 {
-                    os = xx.Value.ToString();
+                    os = envEnumerator.Value.ToString();
                     break;
                 }
             }
             // Proceed only if Windows NT
-            foreach (DictionaryEntry de in x)
+            foreach (DictionaryEntry de in envVariables)
             {
                 if (os == "Windows_NT")
                 {
