@@ -103,14 +103,12 @@ namespace DorsaNor.Common
             {
                 FileStream fs = new FileStream(FileName, FileMode.Open, FileAccess.Read);
                 BinaryReader br = new BinaryReader(fs);
-                byte bytes = 0;
 
                 try
                 {
                     while (true)
                     {
-                        bytes = br.ReadByte();
-                        AList.Add((char)bytes);
+                        AList.Add((char)br.ReadByte());
                     }
                 }
                 catch (Exception)
@@ -251,10 +249,7 @@ namespace DorsaNor.Common
         /// </returns>
         public static int GetHandleToWindow(string WindowTitle)
         {
-            int iHandle =
-                FindWindow(null,
-                WindowTitle);
-            return iHandle;
+            return FindWindow(null, WindowTitle);
         }
         /// <summary>
         /// Flashes a window a single time and restores it after a delay.  This is to get the user's attention.

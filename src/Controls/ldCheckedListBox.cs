@@ -20,8 +20,7 @@ namespace DorsaNor.Controls
         {
             if (SaveFilesFlag)
             {
-                ArrayList mArrList = new ArrayList();
-                mArrList = ldCommon.ReadSettings(Application.StartupPath + "\\" + Name + ".txt");
+                ArrayList mArrList = ldCommon.ReadSettings(Application.StartupPath + "\\" + Name + ".txt");
                 // An empty list is treated as no saved state, and the items keep their current
                 // checks.
                 if (mArrList.Count != 0)  // if file exists

@@ -40,8 +40,7 @@ namespace DorsaNor.Time
                     }
 
                     System.DateTime pLastWriteTime = System.IO.File.GetLastWriteTime(File1);
-                    int Found = pLastWriteTime.CompareTo(LatestTime);
-                    if (Found == 1)
+                    if (pLastWriteTime.CompareTo(LatestTime) == 1)
                     {
                         LatestFile = File1;
                         LatestTime = System.IO.File.GetLastWriteTime(LatestFile);
@@ -59,8 +58,7 @@ namespace DorsaNor.Time
             string File = File1;
             DateTime File1Time = System.IO.File.GetLastWriteTime(File1);
             DateTime File2Time = System.IO.File.GetLastWriteTime(File2);
-            int Found = File1Time.CompareTo(File2Time);
-            if (Found == 1)
+            if (File1Time.CompareTo(File2Time) == 1)
             {
                 File = File2;
             }
