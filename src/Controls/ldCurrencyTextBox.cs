@@ -83,7 +83,7 @@ namespace DorsaNor.Controls
             }
 
             // Only allows a user to enter in a number, decimal, or backspace
-            int mKeyChar = (int)e.KeyChar;
+            int mKeyChar = e.KeyChar;
             // Codes 48-57 are the digits. 8 is backspace and 46 is the period.
             if (mKeyChar < 48 || mKeyChar > 57)
                 switch (mKeyChar)

@@ -10,7 +10,7 @@ namespace DorsaNor.Controls
 		protected override void OnKeyPress(KeyPressEventArgs e)
 		{
 			e.Handled = true;
-			int mKeyChar = (int)e.KeyChar;
+			int mKeyChar = e.KeyChar;
 			// Codes 32-57 and 64-126 are allowed. The check below then removes a further set of
 			// single codes.
 			if (mKeyChar >= 32 && mKeyChar <= 57)

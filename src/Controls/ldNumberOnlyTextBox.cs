@@ -9,7 +9,7 @@ namespace DorsaNor.Controls
         //
         protected override void OnKeyPress(KeyPressEventArgs e)
         {
-            int mKeyChar = (int)e.KeyChar;
+            int mKeyChar = e.KeyChar;
             // Only digit keys (48-57), backspace (8) and the copy (3), paste (22) and cut (24)
             // shortcuts pass.
             if (mKeyChar < 48 || mKeyChar > 57)  // if not a number
