@@ -66,7 +66,7 @@ namespace DorsaNor.Controls
         protected override void OnKeyPress(KeyPressEventArgs e)
         {
             string mStr = Text;
-            int mMaxLength = mStr.Length;
+            int mTextLength = mStr.Length;
             int mIndex = mStr.IndexOf('.');
             int mCurCursorPos = SelectionStart;
 
@@ -77,7 +77,7 @@ namespace DorsaNor.Controls
             }
 
             // Stops users from typing more than two chars after decimal point
-            if (mIndex != -1 && (mMaxLength - mIndex) > 2 && (mMaxLength - mCurCursorPos) < 3)
+            if (mIndex != -1 && (mTextLength - mIndex) > 2 && (mTextLength - mCurCursorPos) < 3)
             {
                 e.Handled = true;
             }
@@ -102,7 +102,7 @@ namespace DorsaNor.Controls
                 {
                     e.Handled = true;    // only allows one decimal point
                 }
-                if ((mMaxLength - mCurCursorPos) >= 3)
+                if ((mTextLength - mCurCursorPos) >= 3)
                 {
                     e.Handled = true;    // only allows two decimal places
                 }

@@ -11,7 +11,7 @@ namespace DorsaNor.Controls
 		protected override void OnKeyPress(KeyPressEventArgs e)
 		{
 			string mStr = this.Text;
-			int mMaxLength = mStr.Length;
+			int mTextLength = mStr.Length;
 			int mIndex = mStr.IndexOf('.');
 			int mCurCursorPos = this.SelectionStart;
 
@@ -22,7 +22,7 @@ namespace DorsaNor.Controls
 			}
 
 			// Stops users from typing more than two chars after decimal point
-			if (mIndex != -1 && (mMaxLength - mIndex) > 2 && (mMaxLength - mCurCursorPos) < 3)
+			if (mIndex != -1 && (mTextLength - mIndex) > 2 && (mTextLength - mCurCursorPos) < 3)
 			{
 				e.Handled = true;
 			}
@@ -49,7 +49,7 @@ namespace DorsaNor.Controls
 				}
 				// A period is refused when 3 or more characters follow the cursor, since they
 				// would all become decimal places.
-				if ((mMaxLength - mCurCursorPos) >= 3)
+				if ((mTextLength - mCurCursorPos) >= 3)
 				{
 					e.Handled = true;    // only allows two decimal places
 				}
