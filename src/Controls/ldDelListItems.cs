@@ -11,7 +11,7 @@ namespace DorsaNor.Controls
 		public void DeleteSelectedItems(int KeyVal, ListBox LB)
 		{
 			// if key value is delete
-			if (KeyVal == 46)
+			if (KeyVal == (int)Keys.Delete)
 			{
 				// delete from listbox
 				for (int i = LB.Items.Count - 1; i >= 0 ; --i)
