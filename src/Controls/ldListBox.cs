@@ -199,7 +199,7 @@ namespace DorsaNor.Controls
             {
                 // The index is saved, not the text, so the restore is only correct if the items
                 // are added in the same order each run.
-                ldCommon.WriteSetting(Application.StartupPath + "\\" + Name + ".txt", (SelectedIndex).ToString());
+                ldCommon.WriteSetting(Application.StartupPath + "\\" + Name + ".txt", SelectedIndex.ToString());
             }
             base.OnValidated(e);
         }
